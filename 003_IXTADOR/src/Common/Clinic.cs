@@ -183,20 +183,20 @@ namespace IXTADOR.Common
 
         public int CountryId
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return this.countryId; }
+            set { this.countryId = value; }
         }
 
         public string Email
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return this.email; }
+            set { this.email = value; }
         }
 
         public string UniqueId
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return this.uniqueId; }
+            set { this.uniqueId = value; }
         }
         /// <summary>
         /// Gets or sets the web.

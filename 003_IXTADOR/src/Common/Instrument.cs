@@ -639,7 +639,7 @@ namespace IXTADOR.Common
                         {
                             packageFile.Delete();
                         }
-                        FileInfo packageFileBackup = new FileInfo(path.Replace("wavefiles", "BackupXmlFiles") + ".xml");
+                        FileInfo packageFileBackup = new FileInfo(path.Replace("WaveFiles", "BackupXmlFiles") + ".xml");
                         if (packageFileBackup.Exists)
                         {
                             packageFileBackup.Delete();

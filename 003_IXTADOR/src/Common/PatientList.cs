@@ -174,14 +174,30 @@ namespace IXTADOR.Common
             return firstLast;
         }
 
-        public bool Save(string path) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Writes GetAsXML to the file the path constructor reads; IO errors are thrown.
+        /// </summary>
+        public bool Save(string path)
+        {
+            GetAsXML().Save(path[path.Length - 1] != '\\' ? path + "\\" + PatientListName : path + PatientListName);
+            return true;
+        }
 
-        public bool DeletePatient(IPatient patient) { throw new NotImplementedException(); }
+        public bool DeletePatient(IPatient patient)
+        {
+            bool removed = patientList.RemoveAll(p => p.UniqueId == patient.UniqueId) > 0;
+            if (removed && PatientsChanged != null) PatientsChanged();
+            return removed;
+        }
 
         public IList<IPatient> Patients
         {
             get { return this.patientList; }
-            set { throw new NotImplementedException(); }
+            set
+            {
+                patientList.Clear();
+                patientList.AddRange(value);
+            }
         }
 
         public IPatient CurrentPatient
