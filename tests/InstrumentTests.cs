@@ -83,7 +83,7 @@ namespace Ixtador.Tests
         }
 
         [Fact]
-        public void GenerateRandomGivesFreshBytes()
+        public void CfUtilsGiveFreshRandomAndBigEndianBytes()
         {
             var first = Utils.GenerateRandom(16);
             Assert.Equal(16, first.Length);
