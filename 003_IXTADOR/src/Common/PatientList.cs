@@ -119,18 +119,23 @@ namespace IXTADOR.Common
             }
         }
 
+        private static string FilePath(string path, string filename)
+        {
+            string splat = "";
+
+            // Adds a backslash only when the path lacks one; an empty path would index out of
+            // range: the readers return early on empty, and Save lets it throw.
+            if (path[path.Length - 1] != '\\')
+                splat = "\\";
+            return path + splat + filename;
+        }
+
         private static XmlDocument LoadSettingsFile(string path, string filename)
         {
             XmlDocument xDoc;
             try
             {
-                string splat = "";
-
-                // Adds a backslash only when the path lacks one; an empty path would index out of
-                // range, but callers return early on empty.
-                if (path[path.Length - 1] != '\\')
-                    splat = "\\";
-                xDoc = XmlHelper.Load(path + splat + filename);
+                xDoc = XmlHelper.Load(FilePath(path, filename));
             }
             catch (InvalidDataException ide)
             {
@@ -179,7 +184,7 @@ namespace IXTADOR.Common
         /// </summary>
         public bool Save(string path)
         {
-            GetAsXML().Save(path[path.Length - 1] != '\\' ? path + "\\" + PatientListName : path + PatientListName);
+            GetAsXML().Save(FilePath(path, PatientListName));
             return true;
         }
 
