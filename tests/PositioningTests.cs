@@ -9,7 +9,7 @@ namespace Ixtador.Tests
         [Fact]
         public void SavedPositioningLoadsBackWithTheSamePositions()
         {
-            var saved = new FixedIntervalPositioning(0, 2, 0.5);
+            var saved = new FixedIntervalPositioning(-1, 2, 0.5);
             var element = TestFiles.NewElement("Axis");
             saved.Save(element);
 
@@ -17,6 +17,7 @@ namespace Ixtador.Tests
 
             Assert.IsType<FixedIntervalPositioning>(loaded);
             Assert.Equal(saved.Positions, loaded.Positions);
+            Assert.Equal(1, ((FixedIntervalPositioning)loaded).Precision);
         }
 
         [Fact]

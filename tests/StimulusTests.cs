@@ -61,6 +61,11 @@ namespace Ixtador.Tests
             Assert.Contains(">LowPass<", writer.ToString());
             Assert.Equal(Stimulus.LowBandNoise, read.Stimulus);
             Assert.Equal(ReflexStimulusType.LowPassNoise, read.Stimulus.DgsStimulusType);
+
+            writer = new StringWriter();
+            serializer.Serialize(writer, new Holder { Stimulus = Stimulus.None });
+            read = (Holder)serializer.Deserialize(new StringReader(writer.ToString()));
+            Assert.Equal(Stimulus.None, read.Stimulus);
         }
     }
 }

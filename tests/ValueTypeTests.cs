@@ -47,6 +47,11 @@ namespace Ixtador.Tests
             Assert.Same(ClientAge.Infant, ClientAge.Get("Infant"));
             Assert.Same(ClientAge.Adult, ClientAge.Get("Toddler"));
             Assert.Equal("Adult", ClientAge.Adult.ToString());
+
+            var read = new ClientAge();
+            read.ReadXml(Reader("<A>Infant</A>"));
+            Assert.Equal("Infant", read.ToString());
+            Assert.Equal("<V>Infant</V>", Written(read.WriteXml));
         }
 
         [Fact]
@@ -88,6 +93,11 @@ namespace Ixtador.Tests
             Assert.Equal(400, PressureRange.Wide.GetStopPressure(TestDirection.Right));
             Assert.Same(PressureRange.Wide, PressureRange.Get("Wide"));
             Assert.Same(PressureRange.Normal, PressureRange.Get("Narrow"));
+
+            var read = new PressureRange();
+            read.ReadXml(Reader("<P>Wide</P>"));
+            Assert.True(read.InRange(-500));
+            Assert.Equal("Wide", read.ToString());
         }
 
         [Fact]
@@ -104,10 +114,14 @@ namespace Ixtador.Tests
         }
 
         [Fact]
-        public void ReflexTimingUnknownKeyThrows()
+        public void ReflexTimingUnknownKeyThrowsAndReadXmlKeepsTheLabel()
         {
             Assert.Same(ReflexTiming.Manual, ReflexTiming.Get("Manual"));
             Assert.Throws<Exception>(() => ReflexTiming.Get("Slow"));
+
+            var read = new ReflexTiming();
+            read.ReadXml(Reader("<R>Manual</R>"));
+            Assert.Equal("Manual", read.ToString());
         }
 
         [Fact]
@@ -142,6 +156,10 @@ namespace Ixtador.Tests
             Assert.Equal(OutputType.Ipsi, StimulusEar.Get("ipsi").DgsStimulusEar);
             Assert.Throws<Exception>(() => StimulusEar.Get("Both"));
             Assert.Equal("<V>Contra</V>", Written(StimulusEar.Contra.WriteXml));
+
+            var read = (StimulusEar)Activator.CreateInstance(typeof(StimulusEar), true);
+            read.ReadXml(Reader("<E>Contra</E>"));
+            Assert.Equal(OutputType.Contra, read.DgsStimulusEar);
         }
 
         [Fact]

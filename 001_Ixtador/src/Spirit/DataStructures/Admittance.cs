@@ -79,6 +79,7 @@ namespace Ixtador.Spirit.DataStructures
             var that = Get(e);
             str = that.str;
             units = that.units;
+            TransformedLabel = that.TransformedLabel;
         }
 
         public void WriteXml(XmlWriter writer)

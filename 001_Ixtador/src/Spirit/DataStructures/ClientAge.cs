@@ -42,20 +42,17 @@ namespace Ixtador.Spirit.DataStructures
             return null;
         }
 
-        /// <summary>
-        /// WriteXml writes the label but this reads it back as a key. Only the key is copied, so
-        /// str stays null.
-        /// </summary>
         public void ReadXml(XmlReader reader)
         {
             var e = reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString();
             var that = Get(e);
             key = that.key;
+            str = that.str;
         }
 
         public void WriteXml(XmlWriter writer)
         {
-            writer.WriteValue(ToString());
+            writer.WriteValue(key);
         }
 
         public override bool Equals(object obj)

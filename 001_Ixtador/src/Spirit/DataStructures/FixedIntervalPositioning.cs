@@ -87,14 +87,11 @@ namespace Ixtador.Spirit.DataStructures
 
         public static FixedIntervalPositioning Load(XmlElement element)
         {
-            // Loaded instances keep startValue 0 and Precision 0, so Positions runs upward only
-            // when Min is 0.
-            return new FixedIntervalPositioning
-            {
-                Min = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(element, "Min").InnerText),
-                Max = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(element, "Max").InnerText),
-                Interval = XmlConvert.ToDouble(XmlHelper.SelectSingleNode(element, "Interval").InnerText)
-            };
+            return new FixedIntervalPositioning(
+                XmlConvert.ToDouble(XmlHelper.SelectSingleNode(element, "Min").InnerText),
+                XmlConvert.ToDouble(XmlHelper.SelectSingleNode(element, "Max").InnerText),
+                XmlConvert.ToDouble(XmlHelper.SelectSingleNode(element, "Interval").InnerText)
+            );
         }
     }
 }

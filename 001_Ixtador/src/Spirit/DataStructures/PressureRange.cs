@@ -66,14 +66,14 @@ namespace Ixtador.Spirit.DataStructures
             return null;
         }
 
-        /// <summary>
-        /// Only the key is restored, so low, high and label stay at their defaults after reading.
-        /// </summary>
         public void ReadXml(XmlReader reader)
         {
             var e = reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString();
             var that = Get(e);
             key = that.key;
+            label = that.label;
+            low = that.low;
+            high = that.high;
         }
 
         public void WriteXml(XmlWriter writer)

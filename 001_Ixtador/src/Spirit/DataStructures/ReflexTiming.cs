@@ -48,14 +48,12 @@ namespace Ixtador.Spirit.DataStructures
             return null;
         }
 
-        /// <summary>
-        /// Only the key is restored, so label stays null after reading.
-        /// </summary>
         public void ReadXml(XmlReader reader)
         {
             var e = reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString();
             var that = Get(e);
             key = that.key;
+            label = that.label;
         }
 
         public void WriteXml(XmlWriter writer)

@@ -15,7 +15,7 @@ namespace Ixtador.Spirit.DataStructures
   {
     private string key;
     private string label;
-    private readonly OutputType outputType;
+    private OutputType outputType;
 
     private StimulusEar()
     {
@@ -79,6 +79,7 @@ namespace Ixtador.Spirit.DataStructures
       StimulusEar value = Get(reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString());
       key = value.Key;
       label = value.label;
+      outputType = value.outputType;
     }
 
     public void WriteXml(XmlWriter writer)

@@ -50,7 +50,7 @@ namespace Ixtador.Imp.Common.DataStructures
 
         /// <summary>
         /// None uses frequency -1 and is kept out of every list, so Get by key or by type/frequency
-        /// never returns it and ReadXml of "None" throws.
+        /// never returns it; ReadXml matches it on its own.
         /// </summary>
         public static readonly Stimulus None = new Stimulus("None", Resources.None, ReflexStimulusType.Frequency, -1);
         public static readonly Stimulus TwoFifty = new Stimulus("PureTone250", Resources.PureTone250Stimulus, ReflexStimulusType.Frequency, frequency: 250);
@@ -219,17 +219,17 @@ namespace Ixtador.Imp.Common.DataStructures
         }
 
         /// <summary>
-        /// Restores type, key and frequency from the matching predefined stimulus. Label and
-        /// abbreviation are not copied, so a deserialized instance prints null and shows no
-        /// abbreviation for non-frequency stimuli.
+        /// Restores every field from the matching predefined stimulus.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
             var e = reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString();
-            var that = Get(e);
+            var that = e == None.key ? None : Get(e);
             type = that.type;
             key = that.key;
             frequency = that.frequency;
+            label = that.label;
+            abbr = that.abbr;
         }
 
         public void WriteXml(XmlWriter writer)
