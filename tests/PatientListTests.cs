@@ -72,13 +72,22 @@ namespace Ixtador.Tests
         }
 
         [Fact]
-        public void ReloadOfAMissingFileLeavesNothing()
+        public void ReloadReadsTheFolderAndAMissingFileKeepsTheList()
         {
             var list = new PatientList();
-            list.AddOrUpdate(Named("Ada", "Byron"));
+            var ada = Named("Ada", "Byron");
+            list.AddOrUpdate(ada);
+            list.SetCurrentPatient(ada, false);
+            Directory.CreateDirectory("records");
+            list.Save("records");
+            list.AddOrUpdate(Named("Alan", "Turing"));
+
+            list.ReloadPatientList("records");
+            Assert.Equal(new[] { "Ada Byron" }, list.ToStrings());
+
             list.ReloadPatientList("nowhere");
-            Assert.Empty(list.Patients);
-            Assert.Null(list.CurrentPatient);
+            Assert.Equal(new[] { "Ada Byron" }, list.ToStrings());
+            Assert.Same(ada, list.CurrentPatient);
         }
 
         [Fact]

@@ -597,14 +597,14 @@ namespace IXTADOR.Common
             soundFileFolderPaths = paths;
             // Returns at once. The result arrives only through SoundFileFoldersDeleted, raised on
             // this worker thread, so handlers touching UI must marshal back themselves.
-            var t = new Thread(DeleteDirectory) { Name = "Delete sound folders", Priority = ThreadPriority.Highest };
+            var t = new Thread(() => DeleteDirectory(paths)) { Name = "Delete sound folders", Priority = ThreadPriority.Highest };
             t.Start();
         }
 
         /// <summary>
-        /// Delete the directories contained in the string SoundFileFolderPaths field.
+        /// Delete the directories of the paths that this call's thread was handed.
         /// </summary>
-        private void DeleteDirectory()
+        private void DeleteDirectory(string[] soundFileFolderPaths)
         {
             // Reports false for a null or empty list without touching the disk.
             if (soundFileFolderPaths == null)

@@ -83,17 +83,16 @@ namespace IXTADOR.Common
                 return;
             try
             {
-                // The list is cleared before loading, so a failed read leaves it empty and sets
-                // the current patient to null.
-                patientList.Clear();
+                // The list is cleared only once the file is read, so a failed read keeps the list
+                // and the current patient as they were.
                 XmlDocument xDoc = LoadSettingsFile(xmlfilepath, PatientListName);
+                patientList.Clear();
                 Load(xDoc);
                 if (PatientsChanged != null)
                     PatientsChanged();
             }
             catch
             {
-                this.currentPatient = null;
             }
         }
 
