@@ -39,7 +39,6 @@ namespace IXTADOR.Common
         private Interface.IPrintInformation print;
         private Interface.IClinic clinic;
         private int nextCalibrationDateWarning;
-        private string[] soundFileFolderPaths;
         private string serialNr = "";
         private string symbolset = "USA";
         private double fileFormatVersion = 1.1;
@@ -587,14 +586,12 @@ namespace IXTADOR.Common
         public event Interface.DeleteSoundFileFoldersDelegate SoundFileFoldersDeleted;
 
         /// <summary>
-        /// Stores the SoundFileFolderPaths string array and then
-        /// deletes the directories in a separate thread.
+        /// Deletes the directories in a separate thread.
         /// </summary>
         /// <param name="paths">An array of strings of absolute paths of the 
         /// wavefiles directories to delete.</param>
         public void DeleteSoundFileFolders(string[] paths)
         {
-            soundFileFolderPaths = paths;
             // Returns at once. The result arrives only through SoundFileFoldersDeleted, raised on
             // this worker thread, so handlers touching UI must marshal back themselves.
             var t = new Thread(() => DeleteDirectory(paths)) { Name = "Delete sound folders", Priority = ThreadPriority.Highest };
@@ -648,12 +645,10 @@ namespace IXTADOR.Common
                     }
                 }
 
-                soundFileFolderPaths = null;
                 if (SoundFileFoldersDeleted != null) SoundFileFoldersDeleted(true);
             }
             catch
             {
-                soundFileFolderPaths = null;
                 if (SoundFileFoldersDeleted != null) SoundFileFoldersDeleted(false);
             }
         }
