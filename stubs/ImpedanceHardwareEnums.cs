@@ -1,5 +1,6 @@
 // Stand-in for the device hardware library (IA.Common.GeneralHardware), which is outside code that
-// can't be had here. It holds only the two enums and the members that the 001 part names.
+// can't be had here. It holds only the two enums and the members that Ixtador.Spirit.DataStructures
+// names.
 namespace IA.Common.GeneralHardware.Impedance
 {
     public enum ReflexStimulusType
