@@ -189,8 +189,7 @@ namespace IXTADOR.Common
                     // enum member exactly, including case, is logged and also keeps it.
                     if (defaultScreenElement != null)
                     {
-                        object valA = Enum.Parse(typeof(DefaultScreens), defaultScreenElement.InnerText, false);
-                        this.defaultScreen = (DefaultScreens)valA;
+                        this.defaultScreen = (DefaultScreens)Enum.Parse(typeof(DefaultScreens), defaultScreenElement.InnerText, false);
                     }
                 }
                 catch (Exception ex)
@@ -204,8 +203,7 @@ namespace IXTADOR.Common
 
                     if (defaultContralateralEarSideElement != null)
                     {
-                        object valA = Enum.Parse(typeof(ContralateralEarSide), defaultContralateralEarSideElement.InnerText, false);
-                        this.defaultContralateralEarSide = (ContralateralEarSide)valA;
+                        this.defaultContralateralEarSide = (ContralateralEarSide)Enum.Parse(typeof(ContralateralEarSide), defaultContralateralEarSideElement.InnerText, false);
                     }
                 }
                 catch (Exception ex)
@@ -219,8 +217,7 @@ namespace IXTADOR.Common
 
                     if (defaultContraTransducerElement != null)
                     {
-                        object valA = Enum.Parse(typeof(ContraTransducer), defaultContraTransducerElement.InnerText, false);
-                        this.defaultContraTransducer = (ContraTransducer)valA;
+                        this.defaultContraTransducer = (ContraTransducer)Enum.Parse(typeof(ContraTransducer), defaultContraTransducerElement.InnerText, false);
                     }
                 }
                 catch (Exception ex)
@@ -293,15 +290,15 @@ namespace IXTADOR.Common
                 return false;
             }
 
-            if (File.Exists("\\MIA\\User\\Instrument.xml"))
+            if (File.Exists(InstrumentSettingsPath + InstrumentSettingsFilename))
             {
                 try
                 {
-                    if (File.Exists("\\MIA\\User\\Instrument_Backup.xml"))
+                    if (File.Exists(InstrumentSettingsPath + InstrumentSettingsBackupFilename))
                     {
-                        File.Delete("\\MIA\\User\\Instrument_Backup.xml");
+                        File.Delete(InstrumentSettingsPath + InstrumentSettingsBackupFilename);
                     }
-                    File.Copy("\\MIA\\User\\Instrument.xml", "\\MIA\\User\\Instrument_Backup.xml");
+                    File.Copy(InstrumentSettingsPath + InstrumentSettingsFilename, InstrumentSettingsPath + InstrumentSettingsBackupFilename);
                 }
                 catch (Exception ex)
                 {
@@ -311,7 +308,7 @@ namespace IXTADOR.Common
             }
 
             // Errors while writing are thrown, not returned as false.
-            return DoSave("\\MIA\\User\\Instrument.xml");
+            return DoSave(InstrumentSettingsPath + InstrumentSettingsFilename);
         }
 
         /// <summary>
@@ -440,12 +437,12 @@ namespace IXTADOR.Common
         {
             try
             {
-                if (!File.Exists("\\MIA\\User\\serial.xml"))
+                if (!File.Exists($"{SerialNrPath}serial.xml"))
                 {
                     Log.Error("Serial number file does not exist.");
                     return;
                 }
-                XmlDocument doc = XmlHelper.Load("\\MIA\\User\\serial.xml");
+                XmlDocument doc = XmlHelper.Load($"{SerialNrPath}serial.xml");
                 XmlElement root = doc.DocumentElement;
                 serialNr = XmlHelper.SelectSingleNode(root, "SerialNumber").InnerText;
             }
@@ -683,7 +680,6 @@ namespace IXTADOR.Common
             ChangeTestMode();
         }
         #endregion
-        #region IInstrument Members
 
         /// <summary>
         /// Choosing Pdf also forces colour on. Other protocols leave the colour setting as it is.
@@ -699,5 +695,4 @@ namespace IXTADOR.Common
 
         #endregion
     }
-    #endregion
 }
