@@ -25,10 +25,10 @@ namespace IXTADOR.Common
                 DateTimeUpdated(dateTime);
         }
 
-        public void NotifyDateTimeFormatUpdated(DateFormat dateFormat, bool timeFormet)
+        public void NotifyDateTimeFormatUpdated(DateFormat dateFormat, bool timeFormat24Hour)
         {
             if (DateTimeFormatUpdated != null)
-                DateTimeFormatUpdated(dateFormat, timeFormet);
+                DateTimeFormatUpdated(dateFormat, timeFormat24Hour);
         }
         public void NotifyConfigurationUpdated()
         {

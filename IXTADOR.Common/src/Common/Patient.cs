@@ -253,10 +253,10 @@ namespace IXTADOR.Common
                 }
                 else
                 {
-                    XmlDocument test = XmlHelper.Load(this.CurrentTransferSessionFile);
-                    res = test.OuterXml;
+                    XmlDocument sessionDocument = XmlHelper.Load(this.CurrentTransferSessionFile);
+                    res = sessionDocument.OuterXml;
                     // Empties the loaded tree node by node once its XML text has been copied out.
-                    this.DeleteXmlNode(test); // Faster clean-up when dealing with a very big file
+                    this.DeleteXmlNode(sessionDocument); // Faster clean-up when dealing with a very big file
                     if (ClearCurrentTransferSessionFile != null)
                     {
                         ClearCurrentTransferSessionFile(this.CurrentTransferSessionFile);

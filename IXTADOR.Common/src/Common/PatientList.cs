@@ -120,13 +120,13 @@ namespace IXTADOR.Common
 
         private static string FilePath(string path, string filename)
         {
-            string splat = "";
+            string separator = "";
 
             // Adds a backslash only when the path lacks one; an empty path would index out of
             // range: the readers return early on empty, and Save lets it throw.
             if (path[path.Length - 1] != '\\')
-                splat = "\\";
-            return path + splat + filename;
+                separator = "\\";
+            return path + separator + filename;
         }
 
         private static XmlDocument LoadSettingsFile(string path, string filename)

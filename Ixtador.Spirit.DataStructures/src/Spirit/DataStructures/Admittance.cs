@@ -35,17 +35,17 @@ namespace Ixtador.Spirit.DataStructures
                 Y,
             };
 
-        private string str;
+        private string label;
         private Units units;
 
         public Admittance() { }
 
         private Admittance(string label, Units u)
         {
-            str = label;
+            this.label = label;
             units = u;
             // "B/G" becomes "BG"; single-letter labels stay as they are.
-            this.TransformedLabel = str.Contains("/") ? str.Replace("/", string.Empty) : str;
+            this.TransformedLabel = label.Contains("/") ? label.Replace("/", string.Empty) : label;
         }
 
         public string TransformedLabel { get; private set; }
@@ -54,7 +54,7 @@ namespace Ixtador.Spirit.DataStructures
 
         public override string ToString()
         {
-            return str;
+            return label;
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace Ixtador.Spirit.DataStructures
         {
             var e = reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString();
             var that = Get(e);
-            str = that.str;
+            label = that.label;
             units = that.units;
             TransformedLabel = that.TransformedLabel;
         }
@@ -93,7 +93,7 @@ namespace Ixtador.Spirit.DataStructures
             if (that == null)
                 return false;
             // Units are compared by case-insensitive name as well as label.
-            return str.Equals(that.str) && this.units.ToString().ToUpper().Equals(that.Units.ToString().ToUpper());
+            return label.Equals(that.label) && this.units.ToString().ToUpper().Equals(that.Units.ToString().ToUpper());
         }
 
         public static Admittance Get(Admittance admittance)

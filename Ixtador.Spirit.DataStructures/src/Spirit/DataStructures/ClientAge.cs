@@ -20,21 +20,21 @@ namespace Ixtador.Spirit.DataStructures
             };
 
         private string key;
-        private string str;
+        private string label;
 
         public ClientAge() { }
 
         private ClientAge(string key, string label)
         {
             this.key = key;
-            str = label;
+            this.label = label;
         }
 
         public string Key { get { return key; } }
 
         public override string ToString()
         {
-            return str;
+            return label;
         }
 
         public XmlSchema GetSchema()
@@ -47,7 +47,7 @@ namespace Ixtador.Spirit.DataStructures
             var e = reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString();
             var that = Get(e);
             key = that.key;
-            str = that.str;
+            label = that.label;
         }
 
         public void WriteXml(XmlWriter writer)

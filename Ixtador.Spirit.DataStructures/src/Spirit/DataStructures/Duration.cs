@@ -49,11 +49,11 @@ namespace Ixtador.Spirit.DataStructures
 
         public Duration() { }
 
-        private Duration(string str, int time) : this(str, time, Units.Seconds) { }
+        private Duration(string label, int time) : this(label, time, Units.Seconds) { }
 
-        private Duration(string str, int time, Units durationUnit)
+        private Duration(string label, int time, Units durationUnit)
         {
-            this.label = str;
+            this.label = label;
             this.time = time;
             this.currentDurationUnit = durationUnit;
         }

@@ -18,9 +18,9 @@ namespace Ixtador.Spirit.DataStructures
 
     public StartPressure() {}
 
-    public StartPressure(string str, int pressure)
+    public StartPressure(string label, int pressure)
     {
-      label = str;
+      this.label = label;
       this.pressure = pressure;
     }
 

@@ -8,7 +8,7 @@ namespace Ixtador.Spirit.DataStructures
 {
   public class StepSize : IXmlSerializable
   {
-    private string str;
+    private string label;
     private int step;
 
     public StepSize()
@@ -17,13 +17,13 @@ namespace Ixtador.Spirit.DataStructures
 
     private StepSize(string label, int stepSize)
     {
-      str = label;
+      this.label = label;
       step = stepSize;
     }
 
     public override string ToString()
     {
-      return str;
+      return label;
     }
 
     public static implicit operator int(StepSize stepSize) { return stepSize.step; }
@@ -50,7 +50,7 @@ namespace Ixtador.Spirit.DataStructures
       // map to Five through Get.
       StepSize value = Get(int.Parse(
         reader.NodeType == XmlNodeType.Element ? reader.ReadElementContentAsString() : reader.ReadContentAsString(), CultureInfo.InvariantCulture));
-      str = value.str;
+      label = value.label;
       step = value.step;
     }
 
@@ -72,7 +72,7 @@ namespace Ixtador.Spirit.DataStructures
         return false;
       }
 
-      return step == other.step && str.ToUpper() == other.str.ToUpper();
+      return step == other.step && label.ToUpper() == other.label.ToUpper();
     }
 
     public static StepSize Get(int stepSize)

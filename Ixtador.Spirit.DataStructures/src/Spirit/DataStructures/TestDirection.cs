@@ -41,9 +41,9 @@ namespace Ixtador.Spirit.DataStructures
       throw new Exception("TestDirection " + label + " is not defined.");
     }
 
-    private TestDirection(string str)
+    private TestDirection(string label)
     {
-      label = str;
+      this.label = label;
     }
 
     public override string ToString()

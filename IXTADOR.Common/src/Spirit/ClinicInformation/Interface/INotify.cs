@@ -19,7 +19,7 @@ namespace Ixtador.Spirit.ClinicInformation.Interface
         /// Each Notify method matches one event above. The session transfer, configuration and
         /// patient list ones take no arguments, because their delegates take none.
         /// </summary>
-        void NotifyDateTimeFormatUpdated(DateFormat dateTime, bool timeFormat24Hour);
+        void NotifyDateTimeFormatUpdated(DateFormat dateFormat, bool timeFormat24Hour);
         void NotifyDateUpdated(DateTime dateTime);
         void NotifyConfigurationUpdated();
         void NotifySessionTransfer();
