@@ -19,7 +19,7 @@ namespace IXTADOR.Common
         public DeviceInfo()
         {
             // DateTime's minimum value marks a device with no known calibration date.
-            this.LastCalDate = new DateTime(1, 1, 1);
+            this.LastCalDate = DateTime.MinValue;
         }
 
         public DeviceInfo(string serial, string license, DateTime lastCalDate, string name)

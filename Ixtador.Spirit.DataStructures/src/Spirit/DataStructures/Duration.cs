@@ -131,7 +131,7 @@ namespace Ixtador.Spirit.DataStructures
         /// </summary>
         public static Duration GetTestDuration(int durationValue)
         {
-            return AllValues.FirstOrDefault(sp => sp.time.Equals(durationValue)) ?? new Duration("custom", Convert.ToInt32(durationValue));
+            return AllValues.FirstOrDefault(sp => sp.time.Equals(durationValue)) ?? new Duration("custom", durationValue);
         }
 
         public override bool Equals(object obj)
